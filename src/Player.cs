@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace Assignment_1
 {
-    class Player
+    partial class Player
     {
         private string name;
         private char symbol;

@@ -1653,7 +1653,10 @@ namespace Assignment_1
             Console.WriteLine();
             FormattedWrite(title, true, 4, wrapWords: true, alignment: "centre");
             if (lineIncluded)
+            {
                 FormattedWrite(AddFiller(Console.WindowWidth, filler: '_'), true, 0);
+                Console.SetCursorPosition(0, Console.CursorTop);
+            }
             Console.WriteLine();
         }
 
@@ -1826,7 +1829,7 @@ namespace Assignment_1
             {
                 FormattedWrite("\t\tTotal playtime: " + Math.Round((double)gameData[9][1] / 60000, 2) + " minutes");
             }
-            else if (gameData[9][1] < 3600000)
+            else if (gameData[9][1] < 86400000)
             {
                 FormattedWrite("\t\tTotal playtime: " + Math.Round((double)gameData[9][1] / 3600000, 2) + " hours");
             }
@@ -1845,8 +1848,8 @@ namespace Assignment_1
             Console.WriteLine();
 
             FormattedWrite("\tStarting settings:");
-            FormattedWrite("\t\tStarting science: " + gameData[10][0]);
-            FormattedWrite("\t\tStarting cash: " + gameData[10][1]);
+            FormattedWrite("\t\tStarting science: " + gameData[10][3]);
+            FormattedWrite("\t\tStarting cash: " + gameData[10][4]);
             FormattedWrite("\t\tStarting date: " + startingDate.ToString("d"));
             FormattedWrite("\t\tFinishing date: " + finishingDate.ToString("d"));
 
@@ -2197,7 +2200,7 @@ namespace Assignment_1
 
                                 recallSettings[0][1] += recallSettings[2][stockChoice] * sellStock;
                                 recallSettings[1][stockChoice] -= sellStock;
-                                recallSettings[3][stockChoice] -= sellStock/2;
+                                recallSettings[3][stockChoice] += sellStock/2;
                                 recallSettings[5][1] -= recallSettings[2][stockChoice] * sellStock;
                                 recallSettings[7][stockChoice] += sellStock;
                                 recallSettings[8][stockChoice] += recallSettings[2][stockChoice] * sellStock;
@@ -2223,7 +2226,7 @@ namespace Assignment_1
                             string[] rows = new string[array[0].Length];
 
                             int numberOfUnlockedStocks = 0;
-                            while (numberOfUnlockedStocks < stockOptions.Length && stockOptions[numberOfUnlockedStocks][0] < recallSettings[0][0])
+                            while (numberOfUnlockedStocks < stockOptions.Length && stockOptions[numberOfUnlockedStocks][0] <= recallSettings[0][0])
                             {
                                 numberOfUnlockedStocks++;
                             }
@@ -2238,7 +2241,7 @@ namespace Assignment_1
                             }
                             else
                             {
-                                FormattedWrite("Next unlock: " + stockOptions[numberOfUnlockedStocks+1][0]);
+                                FormattedWrite("Next unlock: " + stockOptions[numberOfUnlockedStocks][0]);
                             }
                             Console.WriteLine();
 
@@ -2365,7 +2368,7 @@ namespace Assignment_1
                             {
                                 // Each waited day changes every unlocked stock's price by a random
                                 // amount from 1 to [4], up or down with equal chance, and clamps
-                                // it to [min, max]. It also restocks up to [5] - 1 units, capped
+                                // it to [min, max]. It also restocks up to [5] units, capped
                                 // at [3].
                                 for (int x = 0; x < waitTime; x++)
                                 {
@@ -2394,8 +2397,8 @@ namespace Assignment_1
                                             if (recallSettings[3][y] < stockOptions[y][3])
                                             {
                                                 // The upper bound of rand.Next is exclusive, so the
-                                                // restock ranges from 0 to [5] - 1 units.
-                                                recallSettings[3][y] += rand.Next(0, stockOptions[y][5]);
+                                                // restock ranges from 0 to [5] units.
+                                                recallSettings[3][y] += rand.Next(0, stockOptions[y][5] + 1);
                                                 if (recallSettings[3][y] > stockOptions[y][3]){
                                                     recallSettings[3][y] = stockOptions[y][3];
                                                 }
@@ -2441,8 +2444,8 @@ namespace Assignment_1
                         // divided by the game length in hundreds of days (at least 1). With
                         // science 10/1, cash 90/30, 2 units owned and 0 playtime over 730 days:
                         // (10 + 9 + 20) / 7 = 5.
-                        score += (recallSettings[0][0]) / recallSettings[10][0];
-                        score += (recallSettings[0][1]) / recallSettings[10][1] * 3;
+                        score += (recallSettings[0][0]) / recallSettings[10][3];
+                        score += (recallSettings[0][1]) / recallSettings[10][4] * 3;
 
                         foreach (int x in recallSettings[1])
                         {
@@ -3005,7 +3008,7 @@ namespace Assignment_1
                 // only if a piece dropped at the open end would land in that line's row.
                 if (players[playerTurn].PotentialPositions.Count() > 0 && players[playerTurn].PotentialPositions[0][0][0] == settings[0] - 1)
                 {
-                    for (int x = 0; players[playerTurn].PotentialPositions[x][0][0] == settings[0] - 1 && x < players[playerTurn].PotentialPositions.Count(); x++)
+                    for (int x = 0; x < players[playerTurn].PotentialPositions.Count() && players[playerTurn].PotentialPositions[x][0][0] == settings[0] - 1; x++)
                     {
                         if (players[playerTurn].PotentialPositions[x][0][1] == 0)
                         {
@@ -3022,7 +3025,7 @@ namespace Assignment_1
                         {
                             if (players[playerTurn].PotentialPositions[x][0][1] == 1)
                             {
-                                return players[playerTurn].PotentialPositions[0][4][1];
+                                return players[playerTurn].PotentialPositions[x][4][1];
                             }
                             else if (players[playerTurn].PotentialPositions[x][0][1] == 2)
                             {
@@ -3052,7 +3055,7 @@ namespace Assignment_1
                 else if (players[playerTurn].PotentialPositions.Count() > 0 && players[playerTurn].PotentialPositions[0][0][0] == settings[0] - 2)
                 {
 
-                    for (int x = 0; players[playerTurn].PotentialPositions[x][0][0] == settings[0] - 2 && x < players[playerTurn].PotentialPositions.Count(); x++)
+                    for (int x = 0; x < players[playerTurn].PotentialPositions.Count() && players[playerTurn].PotentialPositions[x][0][0] == settings[0] - 2; x++)
                     {
                         if (players[playerTurn].PotentialPositions[x][0][1] == 0)
                         {
@@ -3111,7 +3114,7 @@ namespace Assignment_1
                     {
                         if (player.PotentialPositions.Count() > 0 && player.PotentialPositions[0][0][0] == settings[0] - 1)
                         {
-                            for (int x = 0; player.PotentialPositions[x][0][0] == settings[0] - 1 && x < player.PotentialPositions.Count(); x++)
+                            for (int x = 0; x < player.PotentialPositions.Count() && player.PotentialPositions[x][0][0] == settings[0] - 1; x++)
                             {
                                 if (player.PotentialPositions[x][0][1] == 0)
                                 {
@@ -3158,7 +3161,7 @@ namespace Assignment_1
                         else if (player.Symbol != players[playerTurn].Symbol && player.PotentialPositions.Count() > 0 && player.PotentialPositions[0][0][0] == settings[0] - 2)
                         {
 
-                            for (int x = 0; player.PotentialPositions[x][0][0] == settings[0] - 2 && x < player.PotentialPositions.Count(); x++)
+                            for (int x = 0; x < player.PotentialPositions.Count() && player.PotentialPositions[x][0][0] == settings[0] - 2; x++)
                             {
                                 if (player.PotentialPositions[x][0][1] == 0)
                                 {
@@ -3329,7 +3332,7 @@ namespace Assignment_1
         /// </summary>
         private static void DisplayBoard(char[,] game, List<Player> players)
         {
-            ConsoleColor[] colors = { ConsoleColor.Red, ConsoleColor.Blue ,ConsoleColor.Green, ConsoleColor.Yellow, ConsoleColor.Magenta, ConsoleColor.Cyan };
+            ConsoleColor[] colors = { ConsoleColor.Red, ConsoleColor.Blue ,ConsoleColor.Green, ConsoleColor.Yellow, ConsoleColor.Magenta, ConsoleColor.Cyan, ConsoleColor.Gray };
 
             Console.Write("    ");
             for (int x = 1; x < game.GetLength(1) + 1; x++)
@@ -3986,7 +3989,7 @@ namespace Assignment_1
                         CreateMenu((from a in connectFourData.GetRange(4, connectFourData.Count() - 4) select a.ToString()).Concat(new string[] { "Add players", "Delete players", "Back" }), "Players:");
                         Console.WriteLine();
 
-                        menuOption = GetInteger("Menu choice: ", "Menu choice must be an integer", minValue: 1, maxValue: connectFourData.Count()) + 4;
+                        menuOption = GetInteger("Menu choice: ", "Menu choice must be an integer", minValue: 1, maxValue: connectFourData.Count() - 1) + 4;
                         Console.WriteLine();
 
                         if (menuOption == connectFourData.Count() + 2)
