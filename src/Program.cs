@@ -3609,14 +3609,6 @@ namespace Assignment_1
                             char symbol = players[turns[removalIndex]].Symbol;
                             int playerIndex = turns[removalIndex];
 
-                            // A player is removed from players only if this was their last turn,
-                            // and the remaining indexes above it are shifted down to stay valid.
-                            if ((from x in turns where x == turns[removalIndex] select x).Count() == 1)
-                            {
-                                players.RemoveAt(playerIndex);
-                                turns = (from x in turns select (x > playerIndex) ? x - 1 : x).ToList();
-                            }
-
                             Console.WriteLine();
                             // Built-in AIs are never offered for removal from the master list.
                             if (!(connectFourData[connectFourData.FindIndex(p => p.Symbol == symbol)].isAI()) && GetAllowedInput(new string[] { "y", "n" }, "lower", "Do you wish to remove off the master list as well (including statistics)? ") == "y")
@@ -3634,6 +3626,14 @@ namespace Assignment_1
                             }
                             else
                             {
+                                // A player is removed from players only if this was their last
+                                // turn, and the remaining indexes above it are shifted down to stay
+                                // valid.
+                                if ((from x in turns where x == turns[removalIndex] select x).Count() == 1)
+                                {
+                                    players.RemoveAt(playerIndex);
+                                    turns = (from x in turns select (x > playerIndex) ? x - 1 : x).ToList();
+                                }
                                 turns.RemoveAt(removalIndex);
                             }
 
@@ -3727,6 +3727,13 @@ namespace Assignment_1
                         }
 
                         game = new char[settings[2], settings[3]];
+
+                        // Lines recorded in an earlier game belong to its board, so every player
+                        // starts this one with none.
+                        foreach (Player x in players)
+                        {
+                            x.PotentialPositions = new List<int[][]>();
+                        }
 
                         for (int x = 0; x < game.GetLength(0); x++)
                         {

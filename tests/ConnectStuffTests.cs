@@ -52,17 +52,28 @@ namespace Assignment_1.Tests
                 Assert.Contains("1. Player: Ann (A)", turns);
                 Assert.Contains("6. Quit", turns);
 
-                screen.Answer("Menu choice:", "4");
+                AddTurn(screen, "3", "5");
+                screen.WaitFor("3. Player: Tom (T)");
+                screen.Answer("Menu choice:", "5");
                 screen.Answer("Which turn do you wish to remove?", "1");
+                screen.Answer("Do you wish to remove off the master list as well (including statistics)?", "y");
+                turns = screen.WaitFor("2. Player: Tom (T)");
+                Assert.Contains("1. AI    : Proper AI (P)", turns);
+
+                screen.Answer("Menu choice:", "4");
+                screen.Answer("Which turn do you wish to remove?", "2");
                 screen.Answer("Do you wish to remove off the master list as well (including statistics)?", "n");
-                turns = screen.WaitFor("1. AI    : Proper AI (P)");
-                Assert.Contains("3. Quit", turns);
+                turns = screen.WaitFor("3. Quit");
+                Assert.Contains("1. AI    : Proper AI (P)", turns);
 
                 screen.Answer("Menu choice:", "3");
                 screen.Answer("Are you sure you wish to quit? (Your turns will all be deleted)", "n");
                 screen.Answer("Menu choice:", "3");
                 screen.Answer("Are you sure you wish to quit? (Your turns will all be deleted)", "y");
-                screen.WaitFor("Welcome to Connect Stuff");
+                screen.Answer("Menu Choice:", "3");
+                string list = screen.WaitFor("4. Back");
+                Assert.Contains("1. Tom (T)", list);
+                Assert.DoesNotContain("Ann", list);
             }
         }
 
@@ -74,30 +85,12 @@ namespace Assignment_1.Tests
                 screen.Answer("Menu Choice:", "4");
                 screen.Answer("Menu Option:", "1");
                 screen.Answer("How many connections are required to win?", "3");
-                Dimensions(screen, "2", "3");
                 screen.Answer("Menu Option:", "5");
                 screen.Answer("Menu Choice:", "1");
                 screen.Answer("Menu choice:", "1");
                 screen.Answer("Do you wish to create a new player?", "y");
                 screen.Answer("What is your name?", "Ann");
                 screen.Answer("What symbol do you wish to use?", "A");
-                AddTurn(screen, "2", "5");
-                screen.Answer("Menu choice:", "5");
-                Drop(screen, "Ann", "1");
-                Drop(screen, "Tom", "2");
-                Drop(screen, "Ann", "3");
-                Drop(screen, "Tom", "1");
-                Drop(screen, "Ann", "2");
-                Drop(screen, "Tom", "3");
-                screen.WaitFor("Unfortunately no one won this game. As of such, a draw will be recorded");
-                screen.Press("Press any key to continue...");
-
-                screen.Answer("Menu Choice:", "4");
-                screen.Answer("Menu Option:", "2");
-                screen.Answer("Menu Option:", "1");
-                screen.Answer("Menu Option:", "5");
-                screen.Answer("Menu Choice:", "1");
-                AddTurn(screen, "1", "6");
                 AddTurn(screen, "2", "5");
                 screen.Answer("Menu choice:", "5");
                 // Board row r stands on screen row r * 2 + 6 and column c on c * 4 + 6, with a
@@ -115,6 +108,23 @@ namespace Assignment_1.Tests
                 lines = screen.WaitFor("Press any key to continue...").Split('\n');
                 Assert.Contains("Congratulations to Ann (A) for winning this game of Connect Stuff", string.Join("\n", lines));
                 Assert.Equal(new[] { "| A |   |", "| A | T |", "| A | T |" }, lines.Skip(12).Take(5).Where(x => x.Contains('|')).Select(x => x.Trim().Substring(0, 9)));
+                screen.Press("Press any key to continue...");
+
+                // The lines recorded on the 6x7 board must not be looked up on the smaller one.
+                screen.Answer("Menu Choice:", "4");
+                Dimensions(screen, "2", "3");
+                screen.Answer("Menu Option:", "5");
+                screen.Answer("Menu Choice:", "1");
+                AddTurn(screen, "1", "6");
+                AddTurn(screen, "2", "5");
+                screen.Answer("Menu choice:", "5");
+                Drop(screen, "Ann", "1");
+                Drop(screen, "Tom", "2");
+                Drop(screen, "Ann", "3");
+                Drop(screen, "Tom", "1");
+                Drop(screen, "Ann", "2");
+                Drop(screen, "Tom", "3");
+                screen.WaitFor("Unfortunately no one won this game. As of such, a draw will be recorded");
                 screen.Press("Press any key to continue...");
 
                 screen.Answer("Menu Choice:", "2");
