@@ -2476,7 +2476,7 @@ namespace Assignment_1
                         }
                     }
 
-                    if (currentDate == finalDate)
+                    if (currentDate >= finalDate)
                     {
                         PrepNewScreen("Stock Trader");
 

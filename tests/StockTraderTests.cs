@@ -123,6 +123,17 @@ namespace Assignment_1.Tests
                 // Science 1 / 1 + (cash 30 / 30) * 3, with nothing owned and under ten seconds played.
                 Assert.Contains("Overall score: 4", statistics);
                 Assert.Matches(@"Excrement\s+0 units\s+0 units\s+\$0\s+\$\d+\s+0 units\s+\d+ units", statistics);
+                screen.Press("Press any key to finish saving and quit...");
+
+                // Science bought with one day left waits past the finishing date.
+                screen.Answer("Menu Choice:", "1");
+                screen.Answer("Menu Choice:", "5");
+                screen.Answer("How long do you wish to wait?", "4");
+                screen.Answer("Menu Choice:", "3");
+                screen.Answer("Menu Choice:", "1");
+                screen.Answer("Number of the group to buy:", "2");
+                screen.Press("Press any key to continue...");
+                screen.WaitFor("Congratulations on completing Stock Trader!");
             }
         }
 
