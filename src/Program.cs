@@ -172,7 +172,7 @@ namespace Assignment_1
                         else
                         {
                             int spaceCheck = 0;
-                            while (tempString.Length < newLineLength)
+                            while (tempString.Length < newLineLength && spaceCheck < textWords[trackingCount].Length)
                             {
                                 tempString += textWords[trackingCount][spaceCheck];
                                 spaceCheck++;
@@ -180,6 +180,7 @@ namespace Assignment_1
                             while (spaceCheck < textWords[trackingCount].Length)
                             {
                                 textLine += textWords[trackingCount][spaceCheck];
+                                spaceCheck++;
                             }
                             trackingCount++;
                         }
@@ -1498,7 +1499,7 @@ namespace Assignment_1
                         FormattedWrite("Finished Shuffling");
 
 
-                        DisplayCups(CreateCups(cupCount, 0));
+                        DisplayCups(CreateCups(3, 0));
                         Console.WriteLine();
                         FormattedWrite("Which Cup? ", false);
 
@@ -1519,9 +1520,9 @@ namespace Assignment_1
                         PrepNewScreen("Multi-Cup Monty Tutorial - Part 3 of 4");
                         FormattedWrite("Finished Shuffling");
 
-                        DisplayCups(CreateCups(cupCount, 0));
+                        DisplayCups(CreateCups(3, 0));
                         Console.WriteLine();
-                        selectedCup = GetInteger("Which Cup? ", "Input must be an integer", minValue: 1, maxValue: cupCount);
+                        selectedCup = GetInteger("Which Cup? ", "Input must be an integer", minValue: 1, maxValue: 3);
 
                         PrepNewScreen("Multi-Cup Monty Tutorial - Part 4 of 4");
                         correctCup = FindCorrectCup(cupsToDisplay, correctStartingCup) + 1;
@@ -2283,8 +2284,9 @@ namespace Assignment_1
                                 sciencing = "sciencing";
                                 // Each group adds its listed number of days of waiting and one
                                 // science per $10 spent. The 50-science group costs $500, waits 30
-                                // days and gives 50 science.
-                                waitTime = scienceUnits[menuOption] * buyScience;
+                                // days and gives 50 science. As with Wait, the days stop at the
+                                // finishing date.
+                                waitTime = Math.Min(scienceUnits[menuOption] * buyScience, (finalDate.Subtract(currentDate)).Days);
                                 recallSettings[0][1] -= scienceCost[menuOption] * buyScience;
                                 recallSettings[0][0] += (scienceCost[menuOption] / 10) * buyScience;
                                 recallSettings[5][0] -= scienceCost[menuOption] * buyScience;
@@ -2890,7 +2892,9 @@ namespace Assignment_1
         private static Player UpdatePossibleLocations(char[,] game, int[] location, int requiredConnectionLen, Player player)
         {
             int newPositions = 0;
-            for (int x = 0; x < player.PotentialPositions.Count(); x++)
+            // Rebuilt lines are added at the end and already hold the new piece, so the loop stops
+            // before them.
+            for (int x = 0; x < player.PotentialPositions.Count() - newPositions; x++)
             {
                 bool inPotential = false;
                 int activationType = player.PotentialPositions[x][0][1];
@@ -2946,7 +2950,7 @@ namespace Assignment_1
                     List<int[][]> playerPotentials = player.PotentialPositions;
                     List<int[][]> possPositionsAndData = FindPossibleLocations(game, player.PotentialPositions[x][2], requiredConnectionLen);
                     playerPotentials.RemoveAt(x);
-                    newPositions--;
+                    x--;
 
 
 
@@ -3767,7 +3771,7 @@ namespace Assignment_1
                             // When animations are on, the previous entry in the turn list is
                             // redrawn in white and the current one in the player's colour. The
                             // list is laid out in columns of ceil(turns / maxColumns) rows,
-                            // starting right of the board.
+                            // starting right of the board, and is not drawn when no column fits.
                             if (firstRun)
                             {
                                 int longestText = GetLongestSize((from a in players
@@ -3791,7 +3795,10 @@ namespace Assignment_1
                                 }
 
                                 Console.ForegroundColor = ConsoleColor.White;
-                                WriteTo(game.GetLength(1) * 4 + 10 + row * (longestText + 10), newStarting % (int)Math.Ceiling((decimal)turns.Count() / (decimal)maxColumns) + 6, (newStarting + 1) + ". " + players[turns[newStarting]], new string[] { "", "0" });
+                                if (maxColumns > 0)
+                                {
+                                    WriteTo(game.GetLength(1) * 4 + 10 + row * (longestText + 10), newStarting % (int)Math.Ceiling((decimal)turns.Count() / (decimal)maxColumns) + 6, (newStarting + 1) + ". " + players[turns[newStarting]], new string[] { "", "0" });
+                                }
                             }
 
                             if (firstRun)
@@ -3817,7 +3824,10 @@ namespace Assignment_1
                                 }
 
                                 Console.ForegroundColor = colors[currentSymbol];
-                                WriteTo(game.GetLength(1) * 4 + 10 + row * (longestText + 10), newStarting % (int)Math.Ceiling((decimal)turns.Count() / (decimal)maxColumns) + 6, (newStarting + 1) + ". " + players[turns[newStarting]], new string[] { "", "0" });
+                                if (maxColumns > 0)
+                                {
+                                    WriteTo(game.GetLength(1) * 4 + 10 + row * (longestText + 10), newStarting % (int)Math.Ceiling((decimal)turns.Count() / (decimal)maxColumns) + 6, (newStarting + 1) + ". " + players[turns[newStarting]], new string[] { "", "0" });
+                                }
                                 Console.ForegroundColor = ConsoleColor.White;
                             }
 

@@ -132,6 +132,18 @@ namespace Assignment_1.Tests
                 Assert.Equal(new[] { "Wins: 1", "Losses: 0", "Draws: 1", "Games Played: 2" }, Statistics(lines, "Ann: (A)"));
                 Assert.Equal(new[] { "Wins: 0", "Losses: 1", "Draws: 1", "Games Played: 2" }, Statistics(lines, "Tom: (T)"));
                 Assert.Equal(new[] { "Wins: 0", "Losses: 0", "Draws: 0", "Games Played: 0" }, Statistics(lines, "Proper AI: (P)"));
+                screen.Press("Press any key to continue...");
+
+                // A board too wide to leave room for the turn list still plays with animations on.
+                screen.Answer("Menu Choice:", "4");
+                Dimensions(screen, "2", "35");
+                screen.Answer("Menu Option:", "5");
+                screen.Answer("Menu Choice:", "1");
+                AddTurn(screen, "1", "6");
+                AddTurn(screen, "2", "5");
+                screen.Answer("Menu choice:", "5");
+                Drop(screen, "Ann", "35");
+                screen.WaitFor("Tom: Where do you want to place your piece?");
             }
         }
 

@@ -125,7 +125,7 @@ namespace Assignment_1.Tests
                 Assert.Matches(@"Excrement\s+0 units\s+0 units\s+\$0\s+\$\d+\s+0 units\s+\d+ units", statistics);
                 screen.Press("Press any key to finish saving and quit...");
 
-                // Science bought with one day left waits past the finishing date.
+                // Science bought with one day left waits only to the finishing date.
                 screen.Answer("Menu Choice:", "1");
                 screen.Answer("Menu Choice:", "5");
                 screen.Answer("How long do you wish to wait?", "4");
