@@ -1277,25 +1277,25 @@ namespace Assignment_1
                     FormattedWrite(AddFiller(selectedCup * 13 + 1, "^ Your Choice", location: "before"));
                     Console.WriteLine();
 
-                    int ii = FindCupIndex(data, cupCount);
-                    data[ii][1]++;
+                    int cupIndex = FindCupIndex(data, cupCount);
+                    data[cupIndex][1]++;
 
                     if (cupsToDisplay[selectedCup - 1] == correctStartingCup)
                     {
-                        data[ii][2]++;
+                        data[cupIndex][2]++;
 
                         // A stored quickest time of 0 means no solve yet, so the first correct
                         // answer always sets it.
-                        if (stopWatch.ElapsedMilliseconds < data[ii][4] || data[ii][4] == 0)
+                        if (stopWatch.ElapsedMilliseconds < data[cupIndex][4] || data[cupIndex][4] == 0)
                         {
-                            data[ii][4] = Convert.ToInt32(stopWatch.ElapsedMilliseconds);
+                            data[cupIndex][4] = Convert.ToInt32(stopWatch.ElapsedMilliseconds);
                         }
 
                         FormattedWrite("You selected the correct cup!");
                     }
                     else
                     {
-                        data[ii][3]++;
+                        data[cupIndex][3]++;
                         FormattedWrite("You didn't select the correct cup");
                     }
 
@@ -2219,12 +2219,12 @@ namespace Assignment_1
                             string[] scienceOptions = { "Do 1 Science", "Do 5 science", "Do 10 science", "Do 50 science", "Do 100 science", "Do 500 science", "Do 1000 science" };
                             int[] scienceUnits = { 1, 4, 7, 30, 50, 200, 350 };
                             int[] scienceCost = { 10, 50, 100, 500, 1000, 5000, 10000 };
-                            string[][] array = new string[3][] {
+                            string[][] scienceColumns = new string[3][] {
                                 scienceOptions, 
                                 scienceCost.Select(x => x.ToString()).ToArray(),
                                 scienceUnits.Select(x => x.ToString()).ToArray()
                             };
-                            string[] rows = new string[array[0].Length];
+                            string[] rows = new string[scienceColumns[0].Length];
 
                             int numberOfUnlockedStocks = 0;
                             while (numberOfUnlockedStocks < stockOptions.Length && stockOptions[numberOfUnlockedStocks][0] <= recallSettings[0][0])
@@ -2246,9 +2246,9 @@ namespace Assignment_1
                             }
                             Console.WriteLine();
 
-                            rows = ColumnsToDisplayRows(array, new string[] { "Science", "Costs", "Wait time" }, new string[] { "", "$", "" }, new string[] { "", "", " days" }, 2);
+                            rows = ColumnsToDisplayRows(scienceColumns, new string[] { "Science", "Costs", "Wait time" }, new string[] { "", "$", "" }, new string[] { "", "", " days" }, 2);
 
-                            CreateMenu(rows, "   " + AddFiller(GetLongestSize(array[0]) + 2, "Science") + AddFiller(GetLongestSize(array[1]) + 3, "Costs") + "Wait time");
+                            CreateMenu(rows, "   " + AddFiller(GetLongestSize(scienceColumns[0]) + 2, "Science") + AddFiller(GetLongestSize(scienceColumns[1]) + 3, "Costs") + "Wait time");
                             FormattedWrite((rows.Length + 1) + ". Back");
 
                             Console.WriteLine();
@@ -3431,7 +3431,7 @@ namespace Assignment_1
         {
             bool firstRun = true;
             int menuOption = 0;
-            int i, j;
+            int windowWidth, windowHeight;
             int[] backupCursorPosition;
 
             // settings: [0] pieces needed to win, [1] 1 for automatic board size or 0 for a custom
@@ -3464,7 +3464,7 @@ namespace Assignment_1
                 connectFourData[4].Symbol = chosenSymbol[0];
             }
             int[] selectedColumn;
-            int currentSymbol;
+            int currentPlayer;
             bool winResult;
             string[] initialWaitChoices;
 
@@ -3483,7 +3483,7 @@ namespace Assignment_1
                 if (menuOption == 1) // Play
                 {
                     selectedColumn = new int[2];
-                    currentSymbol = 0;
+                    currentPlayer = 0;
                     winResult = false;
 
                     List<Player> players = new List<Player>();
@@ -3752,19 +3752,19 @@ namespace Assignment_1
                         DisplayConnectGameBoard(game, players, turns);
                         Console.WriteLine();
 
-                        i = Console.WindowWidth;
-                        j = Console.WindowHeight;
+                        windowWidth = Console.WindowWidth;
+                        windowHeight = Console.WindowHeight;
 
                         while (!winResult)
                         {
-                            if (Console.WindowHeight != j || Console.WindowWidth != i)
+                            if (Console.WindowHeight != windowHeight || Console.WindowWidth != windowWidth)
                             {
-                                i = Console.WindowWidth;
-                                j = Console.WindowHeight;
+                                windowWidth = Console.WindowWidth;
+                                windowHeight = Console.WindowHeight;
                                 DisplayConnectGameBoard(game, players, turns);
                             }
 
-                            currentSymbol = turns[currentTurn % turns.Count()];
+                            currentPlayer = turns[currentTurn % turns.Count()];
 
 
 
@@ -3823,7 +3823,7 @@ namespace Assignment_1
                                     }
                                 }
 
-                                Console.ForegroundColor = colors[currentSymbol];
+                                Console.ForegroundColor = colors[currentPlayer];
                                 if (maxColumns > 0)
                                 {
                                     WriteTo(game.GetLength(1) * 4 + 10 + row * (longestText + 10), newStarting % (int)Math.Ceiling((decimal)turns.Count() / (decimal)maxColumns) + 6, (newStarting + 1) + ". " + players[turns[newStarting]], new string[] { "", "0" });
@@ -3831,32 +3831,32 @@ namespace Assignment_1
                                 Console.ForegroundColor = ConsoleColor.White;
                             }
 
-                            if (players[currentSymbol].isAI())
+                            if (players[currentPlayer].isAI())
                             {
                                 ClearLine(Console.CursorTop);
                                 ClearLine(Console.CursorTop + 1);
 
                                 WriteTo(Console.CursorLeft, Console.CursorTop, "AI moving");
-                                selectedColumn[1] = AIMove(game, settings, players, currentSymbol);
+                                selectedColumn[1] = AIMove(game, settings, players, currentPlayer);
                             }
                             else
                             {
                                 ClearLine(Console.CursorTop);
                                 ClearLine(Console.CursorTop + 1);
 
-                                selectedColumn[1] = FancyGetInteger(players[currentSymbol].Name + ": Where do you want to place your piece? ", "Column must be an integer", minValue: 1, maxValue: game.GetLength(1), formattingSettings: new string[] { "", "", "", "", "", "", "", "", "", "true" }) - 1;
+                                selectedColumn[1] = FancyGetInteger(players[currentPlayer].Name + ": Where do you want to place your piece? ", "Column must be an integer", minValue: 1, maxValue: game.GetLength(1), formattingSettings: new string[] { "", "", "", "", "", "", "", "", "", "true" }) - 1;
                                 // A full column is rejected, and the prompt is shown again on the
                                 // same rows.
                                 while (game[0, selectedColumn[1]] != ' ')
                                 {
                                     WriteTo(0, Console.CursorTop + 2, "Column is already full");
                                     Console.CursorTop -= 2;
-                                    selectedColumn[1] = FancyGetInteger(players[currentSymbol].Name + ": Where do you want to place your piece? ", "Column must be an integer", minValue: 1, maxValue: game.GetLength(1)) - 1;
+                                    selectedColumn[1] = FancyGetInteger(players[currentPlayer].Name + ": Where do you want to place your piece? ", "Column must be an integer", minValue: 1, maxValue: game.GetLength(1)) - 1;
                                 }
                                 
                             }
                             
-                            Console.ForegroundColor = colors[currentSymbol];
+                            Console.ForegroundColor = colors[currentPlayer];
                             backupCursorPosition = new int[] { Console.CursorLeft, Console.CursorTop };
 
                             if (firstRun)
@@ -3869,7 +3869,7 @@ namespace Assignment_1
                                 // is drawn at screen row r*2+6 and column c at c*4+6.
                                 for (selectedColumn[0] = 0; selectedColumn[0] < game.GetLength(0) && game[selectedColumn[0], selectedColumn[1]] == ' '; selectedColumn[0]++)
                                 {
-                                    WriteTo(selectedColumn[1] * 4 + 6, selectedColumn[0] * 2 + 6, players[currentSymbol].Symbol.ToString(), new string[] { "false", "0" });
+                                    WriteTo(selectedColumn[1] * 4 + 6, selectedColumn[0] * 2 + 6, players[currentPlayer].Symbol.ToString(), new string[] { "false", "0" });
                                     if (!Console.KeyAvailable)
                                     {
                                         Thread.Sleep(500);
@@ -3886,7 +3886,7 @@ namespace Assignment_1
                             {
                                 selectedColumn[0] = ResultingRow(game, selectedColumn[1]) + 1;
                             }
-                            WriteTo(selectedColumn[1] * 4 + 6, (selectedColumn[0] - 1) * 2 + 6, players[currentSymbol].Symbol.ToString(), new string[] { "false", "0" });
+                            WriteTo(selectedColumn[1] * 4 + 6, (selectedColumn[0] - 1) * 2 + 6, players[currentPlayer].Symbol.ToString(), new string[] { "false", "0" });
 
                             Console.CursorVisible = true;
                             Console.SetCursorPosition(backupCursorPosition[0], backupCursorPosition[1]);
@@ -3897,21 +3897,21 @@ namespace Assignment_1
                             // The board is updated only after the animation, and the win check
                             // runs from the cell just filled.
                             selectedColumn[0] = ResultingRow(game, selectedColumn[1]);
-                            game[selectedColumn[0], selectedColumn[1]] = players[currentSymbol].Symbol;
+                            game[selectedColumn[0], selectedColumn[1]] = players[currentPlayer].Symbol;
 
-                            if (CheckWin(selectedColumn, game, settings, players[currentSymbol]))
+                            if (CheckWin(selectedColumn, game, settings, players[currentPlayer]))
                             {
                                 winResult = true;
 
                                 PrepNewScreen("Connect Stuff");
                                 DisplayBoard(game, players);
                                 Console.WriteLine();
-                                FormattedWrite("Congratulations to " + players[currentSymbol] + " for winning this game of Connect Stuff");
+                                FormattedWrite("Congratulations to " + players[currentPlayer] + " for winning this game of Connect Stuff");
                                 FormattedWrite("Good job to all the other competitors for giving it a go even though you lost");
 
                                 foreach (Player x in players)
                                 {
-                                    if (x.Symbol == players[currentSymbol].Symbol)
+                                    if (x.Symbol == players[currentPlayer].Symbol)
                                     {
                                         x.Wins++;
                                     }
@@ -3929,9 +3929,9 @@ namespace Assignment_1
                                 List<int[][]> tempArray = FindPossibleLocations(game, selectedColumn, settings[0]);
                                 for (int x = 0; x < tempArray.Count(); x++)
                                 {
-                                    if (!(players[currentSymbol].PotentialPositions.Contains(tempArray[x])))
+                                    if (!(players[currentPlayer].PotentialPositions.Contains(tempArray[x])))
                                     {
-                                        players[currentSymbol].PotentialPositions = (from a in players[currentSymbol].PotentialPositions
+                                        players[currentPlayer].PotentialPositions = (from a in players[currentPlayer].PotentialPositions
                                                                                      select a).Concat(from b in new List<int[][]> { tempArray[x] } select b).ToList();
                                     }
                                 }
