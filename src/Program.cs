@@ -1115,7 +1115,7 @@ namespace Assignment_1
             if (writeOptions != null)
             {
                 // The right padding is shifted by the starting cursor column.
-                FormattedWrite(text, ToBoolean(writeOptions[0], true), Convert.ToInt32(writeOptions[1]), Convert.ToInt32(writeOptions[2]) + Convert.ToInt32(originalPosition_x), ToBoolean(writeOptions[3], true), writeOptions[4], Convert.ToInt32(writeOptions[5]), Convert.ToInt32(writeOptions[6]), writeOptions[7], ToBoolean(writeOptions[8], true), ToBoolean(writeOptions[9]), Convert.ToInt32(writeOptions[10]), ToBoolean(writeOptions[11]), ToBoolean(writeOptions[12]));
+                FormattedWrite(text, ToBoolean(writeOptions[0], true), Convert.ToInt32(writeOptions[1]), Convert.ToInt32(writeOptions[2]) + originalPosition_x, ToBoolean(writeOptions[3], true), writeOptions[4], Convert.ToInt32(writeOptions[5]), Convert.ToInt32(writeOptions[6]), writeOptions[7], ToBoolean(writeOptions[8], true), ToBoolean(writeOptions[9]), Convert.ToInt32(writeOptions[10]), ToBoolean(writeOptions[11]), ToBoolean(writeOptions[12]));
             }
             else
             {
@@ -3221,7 +3221,7 @@ namespace Assignment_1
             location[1] = rand.Next(0, game.GetLength(1));
             while (game[0, location[1]] != ' ')
             {
-                location[1] = rand.Next(0, game.GetLength(1)); ;
+                location[1] = rand.Next(0, game.GetLength(1));
             }
 
             return location[1];
